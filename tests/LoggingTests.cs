@@ -37,8 +37,9 @@ namespace GarnoDex.Common.Tests
         public void GetInstanceKeepsFirstSource()
         {
             Logging logging = Logger();
-            Assert.Same(logging, Logging.GetInstance(Source.Surf));
-            Assert.True(Logging.GetInstance(Source.Surf).WriteLog("x", LogSeverity.Warning));
+            Logging later = Logging.GetInstance(Source.Surf);
+            Assert.Same(logging, later);
+            Assert.True(later.WriteLog("x", LogSeverity.Warning));
             Assert.EndsWith(" : Hub : Warning : x", File.ReadAllText(LogPath).TrimEnd());
         }
 
