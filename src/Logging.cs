@@ -45,7 +45,7 @@ namespace GarnoDex.Common
                 // current culture's format.
                 string contentStringToWrite = string.Format(ErrorMessage, DateTime.Now.ToString(), logSource.ToString(), severity.ToString(),contentToWrite);
                 // True appends to an existing log instead of overwriting it.
-                StreamWriter streamWrite = new StreamWriter(this.Path, true);
+                using StreamWriter streamWrite = new StreamWriter(this.Path, true);
                 streamWrite.WriteLine(contentStringToWrite);
                 streamWrite.Close();
 

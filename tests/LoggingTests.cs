@@ -49,6 +49,11 @@ namespace GarnoDex.Common.Tests
             Logging logging = Logger();
             Directory.CreateDirectory(LogPath);
             Assert.False(logging.WriteLog("x", LogSeverity.Error));
+            // A full disk: the failed write still closes the log.
+            Directory.Delete(LogPath);
+            File.CreateSymbolicLink(LogPath, "/dev/full");
+            Assert.False(logging.WriteLog(new string('x', 10000), LogSeverity.Error));
+            Assert.DoesNotContain(Directory.GetFiles("/proc/self/fd"), fd => new FileInfo(fd).LinkTarget == "/dev/full");
         }
     }
 }
