@@ -8,7 +8,7 @@ namespace GarnoDex.Common
         private const string ProgramDataPath = "%PROGRAMDATA%";
         private readonly string DirectoryPath = Environment.ExpandEnvironmentVariables(ProgramDataPath) + @"\SOTI\";
         private readonly string Path = Environment.ExpandEnvironmentVariables(ProgramDataPath) + @"\SOTI\GarnoDex.log";
-        private const string ErrorMessage = "{0} : {1} : {2} : {3}";
+        private const string LogLineFormat = "{0} : {1} : {2} : {3}";
 
         private static Source logSource;
         private static Logging instance;
@@ -43,7 +43,7 @@ namespace GarnoDex.Common
 
                 // A line reads like "timestamp : Hub : Warning : text", with the timestamp in the
                 // current culture's format.
-                string contentStringToWrite = string.Format(ErrorMessage, DateTime.Now.ToString(), logSource.ToString(), severity.ToString(),contentToWrite);
+                string contentStringToWrite = string.Format(LogLineFormat, DateTime.Now.ToString(), logSource.ToString(), severity.ToString(),contentToWrite);
                 // True appends to an existing log instead of overwriting it.
                 using StreamWriter streamWrite = new StreamWriter(this.Path, true);
                 streamWrite.WriteLine(contentStringToWrite);
