@@ -45,9 +45,9 @@ namespace GarnoDex.Common
                 // current culture's format.
                 string contentStringToWrite = string.Format(LogLineFormat, DateTime.Now.ToString(), logSource.ToString(), severity.ToString(),contentToWrite);
                 // True appends to an existing log instead of overwriting it.
-                using StreamWriter streamWrite = new StreamWriter(this.Path, true);
-                streamWrite.WriteLine(contentStringToWrite);
-                streamWrite.Close();
+                using StreamWriter streamWriter = new StreamWriter(this.Path, true);
+                streamWriter.WriteLine(contentStringToWrite);
+                streamWriter.Close();
 
                 return true;
             }
