@@ -43,7 +43,7 @@ namespace GarnoDex.Common
 
                 // A line reads like "timestamp : Hub : Warning : text", with the timestamp in the
                 // current culture's format.
-                string contentStringToWrite = string.Format(LogLineFormat, DateTime.Now.ToString(), logSource.ToString(), severity.ToString(),contentToWrite);
+                string contentStringToWrite = string.Format(LogLineFormat, DateTime.Now, logSource, severity, contentToWrite);
                 // True appends to an existing log instead of overwriting it.
                 using StreamWriter streamWriter = new StreamWriter(this.Path, true);
                 streamWriter.WriteLine(contentStringToWrite);
